@@ -1,5 +1,4 @@
 using Weltetor.Wildcat.Domain.Abstractions.Metrics.Counters;
-using Prometheus;
 
 namespace Weltetor.Wildcat.Metrics.Counters
 {

@@ -1,5 +1,4 @@
 using Weltetor.Wildcat.Domain.Abstractions.Metrics.Gauges;
-using Prometheus;
 
 namespace Weltetor.Wildcat.Metrics.Gauges
 {

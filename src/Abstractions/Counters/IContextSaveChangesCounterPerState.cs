@@ -1,0 +1,6 @@
+namespace Weltetor.Wildcat.Domain.Abstractions.Metrics.Counters
+{
+    public interface IContextSaveChangesCounterPerState : ICounter
+    {
+    }
+}

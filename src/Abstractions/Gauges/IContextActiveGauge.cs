@@ -1,0 +1,6 @@
+namespace Weltetor.Wildcat.Domain.Abstractions.Metrics.Gauges
+{
+    public interface IContextActiveGauge : IGauge
+    {
+    }
+}

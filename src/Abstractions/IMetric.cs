@@ -1,0 +1,6 @@
+namespace Weltetor.Wildcat.Domain.Abstractions.Metrics
+{
+    public interface IMetric
+    {
+    }
+}
