@@ -74,36 +74,36 @@ namespace Weltetor.Wildcat.Metrics
         [Obsolete]
         public void Increase(string name, double increment = 1, string label = null)
         {
-            var gauge = GetMetric(name);
-            if (gauge is null) throw new ApplicationException($"Missing metric {name}");
-            if (gauge is ICounter)
+            var metric = GetMetric(name);
+            if (metric is null) throw new ApplicationException($"Missing metric {name}");
+            if (metric is ICounter counter)
             {
-                (gauge as ICounter)?.Increase(increment, label);
+                counter.Increase(increment, label);
                 return;
             }
-            if (gauge is IGauge)
+            if (metric is IGauge gauge)
             {
-                (gauge as IGauge)?.Increase(increment, label);
+                gauge.Increase(increment, label);
                 return;
             }
-            throw new ApplicationException($"Metric with type {gauge.GetType().Name} is not supported");
+            throw new ApplicationException($"Metric with type {metric.GetType().Name} is not supported");
         }
 
         public void Increase(string name, double increment = 1, params string[] labels)
         {
-            var gauge = GetMetric(name);
-            if (gauge is null) throw new ApplicationException($"Missing metric {name}");
-            if (gauge is ICounter)
+            var metric = GetMetric(name);
+            if (metric is null) throw new ApplicationException($"Missing metric {name}");
+            if (metric is ICounter counter)
             {
-                (gauge as ICounter)?.Increase(increment, labels);
+                counter.Increase(increment, labels);
                 return;
             }
-            if (gauge is IGauge)
+            if (metric is IGauge gauge)
             {
-                (gauge as IGauge)?.Increase(increment, labels);
+                gauge.Increase(increment, labels);
                 return;
             }
-            throw new ApplicationException($"Metric with type {gauge.GetType().Name} is not supported");
+            throw new ApplicationException($"Metric with type {metric.GetType().Name} is not supported");
         }
 
         public void InitializeCounter(string name, string description, params string[] labels)
