@@ -19,7 +19,7 @@ namespace Weltetor.Wildcat.Metrics
         public void Decrease(string name, double decrement = 1, string label = null)
         {
             if (GetMetric(name) is not IGauge gauge) throw new ApplicationException($"Missing gauge {name}");
-            gauge.Decrease(decrement, label);
+            gauge.Decrease(decrement, label is null ? [] : [label]);
         }
 
         public void Decrease(string name, double decrement = 1, params string[] labels)
@@ -78,12 +78,12 @@ namespace Weltetor.Wildcat.Metrics
             if (metric is null) throw new ApplicationException($"Missing metric {name}");
             if (metric is ICounter counter)
             {
-                counter.Increase(increment, label);
+                counter.Increase(increment, label is null ? [] : [label]);
                 return;
             }
             if (metric is IGauge gauge)
             {
-                gauge.Increase(increment, label);
+                gauge.Increase(increment, label is null ? [] : [label]);
                 return;
             }
             throw new ApplicationException($"Metric with type {metric.GetType().Name} is not supported");
@@ -124,7 +124,7 @@ namespace Weltetor.Wildcat.Metrics
         public void Set(string name, double value, string label = null)
         {
             if (GetMetric(name) is not IGauge gauge) throw new ApplicationException($"Missing gauge {name}");
-            gauge.Set(value, label);
+            gauge.Set(value, label is null ? [] : [label]);
         }
 
         public void Set(string name, double value, params string[] labels)

@@ -156,6 +156,17 @@ namespace Weltetor.Wildcat.Metrics.Tests
             Assert.Null(manager.GetMetric("test_manager_unknown"));
             AssertSeries("test_manager_requests{route=\"home\"} 2", "test_manager_queue 3",
                 "test_manager_workers{pool=\"main\"} 4", "test_manager_ticks 1");
+
+            // Held as the class, calls without labels reach the single-label overloads.
+            var direct = new MetricsManager();
+            direct.InitializeCounter("test_manager_direct_counter", "Direct counter");
+            direct.InitializeGauge("test_manager_direct_gauge", "Direct gauge");
+            direct.Increase("test_manager_direct_counter");
+            direct.Set("test_manager_direct_gauge", 5);
+            direct.Decrease("test_manager_direct_gauge");
+            direct.Increase("test_manager_direct_gauge", 2);
+
+            AssertSeries("test_manager_direct_counter 1", "test_manager_direct_gauge 6");
         }
 
         [Fact]
