@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using Weltetor.Wildcat.Domain.Abstractions.Metrics;
 using Weltetor.Wildcat.Domain.Abstractions.Metrics.Counters;
 using Weltetor.Wildcat.Domain.Abstractions.Metrics.Gauges;
@@ -12,7 +13,7 @@ namespace Weltetor.Wildcat.Metrics
 
         public MetricsManager()
         {
-            _metrics = new SortedDictionary<string, IMetric>();
+            _metrics = new ConcurrentDictionary<string, IMetric>();
         }
 
         [Obsolete]
